@@ -41,6 +41,7 @@ public class Menu : MonoBehaviour
             string SoundOn = PlayerPrefs.GetString("SoundOn");
             string review = PlayerPrefs.GetString("review_v2");
             PlayerPrefs.DeleteAll();
+            GameData.Load();
             // An empty value rather than "yes" makes the next Start show the new-player menu.
             PlayerPrefs.SetString("DearPlayer", "");
             PlayerPrefs.SetString("SoundOn", SoundOn);
@@ -142,6 +143,13 @@ public class Menu : MonoBehaviour
             lan.Find("name").gameObject.GetComponent<Text>().text = LanguageNames[i];
             lan.gameObject.SetActive(true);
         }
+    }
+
+    public void SelectLanguage(GameObject btn)
+    {
+        LanguageBase.SetLanguage(btn.gameObject.GetComponent<OptionData>().ID);
+        CloseLanguageUI();
+        ReloadScene();
     }
 
     public void CloseLanguageUI()

@@ -1,0 +1,103 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a fresh engine and a wiped save, and builds its scene's objects by path.
+/// </summary>
+public abstract class Scene : IDisposable
+{
+    protected Scene()
+    {
+        Host.Reset();
+        PlayerPrefs.DeleteAll();
+        GameData.Load();
+        GameLogic.Resume();
+        GameLogic.OpenUICount = 0;
+    }
+
+    public void Dispose() { }
+
+    /// <summary>The object at path ("a/b/c") under parent, made where missing; the last part gets the given active state.</summary>
+    protected static Transform Obj(Transform parent, string path, bool active = true)
+    {
+        foreach (string part in path.Split('/'))
+        {
+            Transform next = parent?.Find(part);
+            if (next == null)
+            {
+                next = new GameObject(part).transform;
+                next.SetParent(parent, false);
+            }
+            parent = next;
+        }
+        parent.gameObject.SetActive(active);
+        return parent;
+    }
+
+    protected static T Add<T>(Transform parent, string path, bool active = true) where T : Component, new()
+    {
+        return Obj(parent, path, active).gameObject.AddComponent<T>();
+    }
+
+    protected static Text Txt(Transform parent, string path) { return Add<Text>(parent, path); }
+
+    protected static string Read(Transform parent, string path)
+    {
+        foreach (string part in path.Split('/')) parent = parent.Find(part);
+        return parent.GetComponent<Text>().text;
+    }
+
+    /// <summary>A list template: inactive, ID -99, with a Text child for each name given.</summary>
+    protected static Transform Template(Transform grid, string name, params string[] texts)
+    {
+        Transform t = Obj(grid, name, false);
+        t.gameObject.AddComponent<OptionData>().ID = -99;
+        t.gameObject.AddComponent<Image>();
+        foreach (string text in texts) Txt(t, text);
+        return t;
+    }
+
+    protected static SystemMsg MakeSystemMsg(Transform ui)
+    {
+        SystemMsg sysmsg = Add<SystemMsg>(ui, "SystemMsg");
+        sysmsg.UI = ui;
+        sysmsg.SysMsg = Obj(ui, "SystemMsg/msgTip", false);
+        Txt(sysmsg.SysMsg, "msg");
+        return sysmsg;
+    }
+
+    /// <summary>The texts of the messages shown so far under ui, oldest first.</summary>
+    protected static string[] Messages(Transform ui)
+    {
+        var list = new System.Collections.Generic.List<string>();
+        foreach (Transform t in ui)
+            if (t.name == "msgTip(Clone)") list.Add(Read(t, "msg"));
+        return list.ToArray();
+    }
+
+    /// <summary>The game scene's "Game" object with GameLogic wired to a canvas.</summary>
+    protected static GameLogic MakeGame(Transform canvas)
+    {
+        GameObject game = new GameObject("Game");
+        GameLogic logic = game.AddComponent<GameLogic>();
+        game.AddComponent<TencentAds>();
+        logic.sysmsg = MakeSystemMsg(canvas);
+        logic.netRequest = Add<UI_NetRequest>(canvas, "UI_NetRequest", false);
+        Txt(logic.netRequest.transform, "tip");
+        logic.doingMsg = Obj(canvas, "doingMsg", false);
+        Txt(logic.doingMsg, "msg");
+        logic.money = Txt(canvas, "top/money");
+        logic.exp = Txt(canvas, "top/exp");
+        logic.numAni = Obj(canvas, "numAni");
+        return logic;
+    }
+
+    protected static void Frames(float seconds, float step = 0.1f)
+    {
+        for (float t = 0; t < seconds - 1e-4f; t += step) Host.Frame(step);
+    }
+}
