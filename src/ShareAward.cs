@@ -40,12 +40,17 @@ public class ShareAward : MonoBehaviour
     {
         // Unlike OpenWindow, this does not pause world time.
         UI_share.gameObject.SetActive(true);
-        Invoke("Btn_back", GameDefine.window_delay);
+        Invoke("Btn_back_Share", GameDefine.window_delay);
     }
 
     void Btn_back()
     {
         UI_award.Find("btn_back").gameObject.SetActive(true);
+    }
+
+    void Btn_back_Share()
+    {
+        UI_share.Find("btn_back").gameObject.SetActive(true);
     }
 
     public void CloseWindow()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,7 +7,7 @@ using Xunit;
 /// <summary>
 /// Each test starts on a fresh engine and a wiped save, and builds its scene's objects by path.
 /// </summary>
-public abstract class Scene : IDisposable
+public abstract class Scene
 {
     protected Scene()
     {
@@ -18,8 +17,6 @@ public abstract class Scene : IDisposable
         GameLogic.Resume();
         GameLogic.OpenUICount = 0;
     }
-
-    public void Dispose() { }
 
     /// <summary>The object at path ("a/b/c") under parent, made where missing; the last part gets the given active state.</summary>
     protected static Transform Obj(Transform parent, string path, bool active = true)
