@@ -5,10 +5,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
-    // A child named path (parts split by '/') under parent, made where missing.
-    static Transform Obj(Transform parent, string path, bool active = true)
+    /// <summary>The object at path ("a/b/c") under parent, made where missing; the last part gets the given active state.</summary>
+    public static Transform Obj(Transform parent, string path, bool active = true)
     {
         foreach (string part in path.Split('/'))
         {
@@ -24,7 +24,7 @@ static class Program
         return parent;
     }
 
-    static SystemMsg MakeSystemMsg(Transform canvas)
+    public static SystemMsg MakeSystemMsg(Transform canvas)
     {
         SystemMsg sysmsg = Obj(canvas, "SystemMsg").gameObject.AddComponent<SystemMsg>();
         sysmsg.UI = canvas;
@@ -33,7 +33,8 @@ static class Program
         return sysmsg;
     }
 
-    static void Main(string[] args)
+    /// <summary>The menu scene: a camera with music, the Canvas and the Menu wired to its parts.</summary>
+    public static Menu BuildMenu()
     {
         GameObject camera = new GameObject("Main Camera");
         camera.AddComponent<Camera>();
@@ -49,7 +50,7 @@ static class Program
         Obj(menu.title, "text_name2", false);
         menu.newgameUI = Obj(canvas, "newgameUI", false);
         menu.nameUI = Obj(menu.newgameUI, "createname");
-        Text name = Obj(menu.nameUI, "input").gameObject.AddComponent<Text>();
+        Obj(menu.nameUI, "input").gameObject.AddComponent<Text>();
         menu.roleUI = Obj(menu.newgameUI, "selectrole", false);
         for (int i = 0; i < GameConfig.PlayerRole.Name.Length; i++)
             Obj(menu.roleUI, "role_" + i + "/name").gameObject.AddComponent<Text>();
@@ -57,8 +58,30 @@ static class Program
         Obj(menu.LanguageUI, "window/scroll/grid/lan", false).gameObject.AddComponent<OptionData>().ID = -99;
         Obj(menu.LanguageUI, "window/scroll/grid/lan/name").gameObject.AddComponent<Text>();
         menu.sysmsg = MakeSystemMsg(canvas);
-        Host.Frame(0.02f);
+        return menu;
+    }
 
+    /// <summary>The game scene's "Game" object with GameLogic and TencentAds, wired to the canvas.</summary>
+    public static GameLogic BuildGame(Transform canvas)
+    {
+        GameObject game = new GameObject("Game");
+        GameLogic logic = game.AddComponent<GameLogic>();
+        game.AddComponent<TencentAds>();
+        logic.sysmsg = MakeSystemMsg(canvas);
+        logic.netRequest = Obj(canvas, "UI_NetRequest", false).gameObject.AddComponent<UI_NetRequest>();
+        Obj(logic.netRequest.transform, "tip").gameObject.AddComponent<Text>();
+        logic.doingMsg = Obj(canvas, "doingMsg", false);
+        Obj(logic.doingMsg, "msg").gameObject.AddComponent<Text>();
+        logic.money = Obj(canvas, "top/money").gameObject.AddComponent<Text>();
+        logic.exp = Obj(canvas, "top/exp").gameObject.AddComponent<Text>();
+        logic.numAni = Obj(canvas, "numAni");
+        return logic;
+    }
+
+    static void Main(string[] args)
+    {
+        Menu menu = BuildMenu();
+        Host.Frame(0.02f);
         string title = menu.title.Find("text_name1").gameObject.activeSelf ? "text_name1" : "text_name2";
         Console.WriteLine("title: " + title);
         Console.WriteLine(menu.menu2.gameObject.activeSelf ? "menu: menu2 (returning player " + GameData.Player.Name + ")" : "menu: menu1 (new player)");
@@ -69,6 +92,7 @@ static class Program
         }
 
         menu.OpenNewGameUI();
+        Text name = menu.nameUI.Find("input").GetComponent<Text>();
         name.text = args[0];
         menu.CreateName(name);
         menu.SelectRole(0);
@@ -76,16 +100,7 @@ static class Program
         if (Host.Log.Contains("LoadSceneAsync game"))
         {
             Host.Reset();
-            canvas = Obj(null, "Canvas");
-            GameObject game = new GameObject("Game");
-            GameLogic logic = game.AddComponent<GameLogic>();
-            game.AddComponent<TencentAds>();
-            logic.sysmsg = MakeSystemMsg(canvas);
-            logic.netRequest = Obj(canvas, "UI_NetRequest", false).gameObject.AddComponent<UI_NetRequest>();
-            logic.doingMsg = Obj(canvas, "doingMsg", false);
-            logic.money = Obj(canvas, "top/money").gameObject.AddComponent<Text>();
-            logic.exp = Obj(canvas, "top/exp").gameObject.AddComponent<Text>();
-            logic.numAni = Obj(canvas, "numAni");
+            BuildGame(Obj(null, "Canvas"));
             Host.Frame(0.02f);
             Console.WriteLine("game: company " + GameData.Player.Name + ", role " + LanguageBase.GetString(GameConfig.PlayerRole.Name[GameData.Player.Role]));
         }

@@ -298,8 +298,6 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
-
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 world = position;
@@ -337,8 +335,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public Vector2 position, size;
-        public Rect(Vector2 position, Vector2 size) { this.position = position; this.size = size; }
+        public Rect(Vector2 position, Vector2 size) { }
     }
 
     public static class Mathf
@@ -353,13 +350,9 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-        public Vector2 pivot;
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture.name };
+            return new Sprite { name = texture.name };
         }
     }
 

@@ -5,7 +5,7 @@ using Xunit;
 
 public class ChooseGameTypeTests : Scene
 {
-    Transform cv, ui, w;
+    Transform canvas, ui, w;
     ChooseGameType c;
     GameData.PlayerData p;
     static string S(int id) => LanguageBase.GetString(id);
@@ -16,8 +16,8 @@ public class ChooseGameTypeTests : Scene
     public ChooseGameTypeTests()
     {
         p = GameData.Player;
-        cv = new GameObject("Canvas").transform;
-        ui = Obj(cv, "choose", false);
+        canvas = new GameObject("Canvas").transform;
+        ui = Obj(canvas, "choose", false);
         w = Obj(ui, "window");
         Obj(ui, "btn_back", false);
         foreach (string s in Sum) Txt(w, "img_choice/" + s);
@@ -26,15 +26,15 @@ public class ChooseGameTypeTests : Scene
         foreach (string s in Tr) Txt(w, "traitPoints/" + s + "/num");
         Obj(w, "traitPoints", false);
         Obj(w, "createname", false);
-        c = Add<ChooseGameType>(cv, "ctl");
+        c = Add<ChooseGameType>(canvas, "ctl");
         c.UI_chooseGameType = ui;
-        c.sysmsg = MakeSystemMsg(cv);
+        c.sysmsg = Program.MakeSystemMsg(canvas);
         Host.Frame(0.1f);
     }
 
     Transform[] Items(string s) => Obj(w, "choices/scroll_" + s + "/grid").Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
     string[] Nums() => Tr.Select(s => Read(w, "traitPoints/" + s + "/num")).ToArray();
-    Text Input(string s) { Text t = Txt(cv, "input"); t.text = s; return t; }
+    Text Input(string s) { Text t = Txt(canvas, "input"); t.text = s; return t; }
 
     [Fact]
     public void SetsUpANewTitle()
@@ -73,7 +73,7 @@ public class ChooseGameTypeTests : Scene
         Assert.Equal(new[] { 2, 1, 1 }, p.cur_GameTraitPoints);
         Assert.Equal("Moon", p.cur_GameName);
         Assert.False(ui.gameObject.activeSelf);
-        Assert.Equal(new[] { S(498) }, Messages(cv));
+        Assert.Equal(new[] { S(498) }, Messages(canvas));
     }
 
     [Fact]
@@ -91,7 +91,7 @@ public class ChooseGameTypeTests : Scene
             Assert.NotEqual(b[3].GetComponent<Image>().color, b[1].GetComponent<Image>().color);
             pick[k](b[3].gameObject);
             Host.Frame(0.1f);
-            Assert.Equal(S(495 + k), Messages(cv)[k]);
+            Assert.Equal(S(495 + k), Messages(canvas)[k]);
             Assert.Equal(4, Items(s[k]).Length);
         }
         Assert.Equal(0, p.cur_sel_GameBack + p.cur_sel_GameType);
@@ -127,7 +127,7 @@ public class ChooseGameTypeTests : Scene
         Assert.Equal(S(493), R("txt_name"));
         p.IsWorking = 1;
         c.StartMaking();
-        Assert.Equal(new[] { S(497) }, Messages(cv));
+        Assert.Equal(new[] { S(497) }, Messages(canvas));
         Assert.True(ui.gameObject.activeSelf);
         Assert.Equal("", p.cur_GameName);
         p.IsWorking = 0;

@@ -60,7 +60,7 @@ public class DeviceTests : Scene
 		Assert.NotEmpty(Read(g.netRequest.transform, "tip"));
 	}
 
-	static string[] Cb(params string[] m) => m.SelectMany(s => new[] { "Toast " + s, Constants.tagForLog + ": " + s }).ToArray();
+	static string[] Callbacks(params string[] m) => m.SelectMany(s => new[] { "Toast " + s, Constants.tagForLog + ": " + s }).ToArray();
 
 	[Fact]
 	public void Banner()
@@ -69,10 +69,10 @@ public class DeviceTests : Scene
 		b.CloseBannerAdView();
 		Assert.Empty(Host.Log);
 		b.LoadAndShowBanner();
-		Assert.Equal(Cb("OnAdLoaded", "OnAdExposured").Prepend("UnifiedBannerAd " + Constants.bannerPosId + " 375x60").Append("Android currentActivity.showView(bannerView, True)"), Host.Log);
+		Assert.Equal(Callbacks("OnAdLoaded", "OnAdExposured").Prepend("UnifiedBannerAd " + Constants.bannerPosId + " 375x60").Append("Android currentActivity.showView(bannerView, True)"), Host.Log);
 		Host.Log.Clear();
 		b.LoadAndShowBanner();
-		Assert.Equal(Cb("OnAdClosed").Prepend("UnifiedBannerAd.CloseAd " + Constants.bannerPosId), Host.Log.Take(3));
+		Assert.Equal(Callbacks("OnAdClosed").Prepend("UnifiedBannerAd.CloseAd " + Constants.bannerPosId), Host.Log.Take(3));
 	}
 
 	[Fact]

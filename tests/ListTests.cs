@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using M = GameConfig.Market;
 
-static class LX
+static class TreeQuery
 {
 	public static Transform F(this Transform t, string p) { foreach (var s in p.Split('/')) t = t?.Find(s); return t; }
 	public static bool On(this Transform t, string p) => t.F(p).gameObject.activeSelf;
@@ -16,11 +16,11 @@ static class LX
 
 public class ListTests : Scene
 {
-	Transform cv, p, top, all;
-	static readonly string[] T = { "name", "user", "grade", "earning" }, GI = "txt_name,txt_back/Text,txt_gametype/Text,txt_devtype/Text,txt_platform/Text,txt_grade/Text,txt_earing/Text,txt_score/score_0,txt_score/score_1,txt_score/score_2,txt_player/player_0".Split(',');
-	public ListTests() { cv = Obj(null, "Canvas"); Obj(cv, "mobile"); p = Obj(cv, "P", false); Obj(p, "btn_back", false); }
+	Transform canvas, p, top, all;
+	static readonly string[] RowFields = { "name", "user", "grade", "earning" }, InfoFields = "txt_name,txt_back/Text,txt_gametype/Text,txt_devtype/Text,txt_platform/Text,txt_grade/Text,txt_earing/Text,txt_score/score_0,txt_score/score_1,txt_score/score_2,txt_player/player_0".Split(',');
+	public ListTests() { canvas = Obj(null, "Canvas"); Obj(canvas, "mobile"); p = Obj(canvas, "P", false); Obj(p, "btn_back", false); }
 
-	static void Rel(params int[] e)
+	static void Release(params int[] e)
 	{
 		for (int i = 0; i < e.Length; i++)
 			PlayerPrefs.SetString("Game" + (i + 1), JsonMapper.ToJson(new GameData.GameRecord { Name = "G" + (i + 1), Earnings = e[i], PlayerNum = i + 7, Back = i % 4, Type = 3 - i % 4, DevType = i % 3, Platform = i % 2, Scores = new[] { i, 2 * i, 3 * i }, Grade = new[] { "g" + i, "", "", "", "" } }));
@@ -32,10 +32,10 @@ public class ListTests : Scene
 
 	GameList GL()
 	{
-		var gl = Add<GameList>(cv, "gl"); gl.UI_gamelist = p;
+		var gl = Add<GameList>(canvas, "gl"); gl.UI_gamelist = p;
 		foreach (var s in new[] { "btn_top10/Image", "btn_all/Image", "Tip" }) Obj(p, "window/" + s);
-		top = Grid("scroll", T); all = Grid("scroll_all", T);
-		Obj(p, "window/gameinfo", false); Info(GI);
+		top = Grid("scroll", RowFields); all = Grid("scroll_all", RowFields);
+		Obj(p, "window/gameinfo", false); Info(InfoFields);
 		Host.Frame(.1f);
 		return gl;
 	}
@@ -43,14 +43,14 @@ public class ListTests : Scene
 	[Fact]
 	public void GameListTopAllInfo()
 	{
-		Rel(50, 300, 100, 200);
+		Release(50, 300, 100, 200);
 		GameData.Player.cur_GameId = 3;
 		var gl = GL();
 		gl.OpenWindow(1); Host.Frame(.1f);
-		Assert.Equal(new[] { "G2", "G4", "G1", "8", "10", "7", "g1", "g3", "g0", "300", "200", "50" }, top.Cols(T));
+		Assert.Equal(new[] { "G2", "G4", "G1", "8", "10", "7", "g1", "g3", "g0", "300", "200", "50" }, top.Cols(RowFields));
 		gl.OpenGameInfo(top.GetChild(2).gameObject);
 		Assert.True(p.On("window/gameinfo"));
-		Assert.Equal(new[] { "G4", L(103), L(110), L(120), L(151), "g3", "200", "3", "6", "9", "10" }, Info(GI));
+		Assert.Equal(new[] { "G4", L(103), L(110), L(120), L(151), "g3", "200", "3", "6", "9", "10" }, Info(InfoFields));
 		gl.OpenWindow(0); Host.Frame(.1f);
 		Assert.Equal(new[] { "G4", "G2", "G1" }, all.Cols("name"));
 		Assert.Empty(top.Items());
@@ -66,7 +66,7 @@ public class ListTests : Scene
 		Assert.False(p.On("btn_back"));
 		Host.Frame(.1f);
 		Assert.True(p.On("btn_back"));
-		Rel(Enumerable.Range(1, 12).ToArray());
+		Release(Enumerable.Range(1, 12).ToArray());
 		GameData.Player.cur_GameId = 1;
 		gl.OpenWindow(1); gl.OpenWindow(2); Host.Frame(.1f);
 		Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(i => "G" + i), top.Cols("name"));
@@ -82,18 +82,18 @@ public class ListTests : Scene
 	public void MarketRanks()
 	{
 		int[] o = { ~0, 1, ~1, ~2, 2, ~3, ~4, ~5, ~6, 3 }, e = { 100000, 50000, 8000 };
-		Rel(e);
+		Release(e);
 		GameData.Player.Name = "Acme";
-		var m = Add<MarketGameList>(cv, "m"); m.UI_gamelist = p;
+		var m = Add<MarketGameList>(canvas, "m"); m.UI_gamelist = p;
 		var g = Grid("scroll", "order", "name", "company", "earning");
 		Obj(g.Find("game"), "btn_share", false);
-		var f = new[] { GI[0], GI[1], GI[2], "txt_company/Text", GI[6] };
+		var f = new[] { InfoFields[0], InfoFields[1], InfoFields[2], "txt_company/Text", InfoFields[6] };
 		Info(f);
 		Host.Frame(.1f);
 		m.OpenWindow(); Host.Frame(.1f);
 		Assert.Equal(o.Select(i => i > 0 ? "G" + i : M.Name[~i]).Concat(o.Select(i => i > 0 ? "Acme" : M.Company[~i])).Concat(o.Select(i => "" + (i > 0 ? e[i - 1] : M.Earning[~i]))).Concat(Enumerable.Range(1, 10).Select(i => "" + i)), g.Cols("name", "company", "earning", "order"));
 		Assert.Equal(o.Select(i => i > 0), g.Items().Select(c => c.On("btn_share")));
-		Assert.False(cv.On("mobile"));
+		Assert.False(canvas.On("mobile"));
 		m.OpenGameInfo(g.GetChild(1).gameObject);
 		Assert.Equal(new[] { M.Name[0], L(101), L(111), M.Company[0], "120000" }, Info(f));
 		m.OpenGameInfo(g.GetChild(2).gameObject);
@@ -106,14 +106,14 @@ public class ListTests : Scene
 	public void NewsNewestFirst()
 	{
 		GameData.World.News.AddRange(new[] { "a", "b", "c" });
-		var n = Add<News>(cv, "n"); n.UI_news = p;
+		var n = Add<News>(canvas, "n"); n.UI_news = p;
 		var g = Obj(p, "window/scroll/grid");
 		Obj(Template(g, "news", "Text"), "new", false);
 		Host.Frame(.1f);
 		n.OpenWindow(); Host.Frame(.1f);
 		Assert.Equal(new[] { "c", "b", "a" }, g.Cols("Text"));
 		Assert.Equal(new[] { true, false, false }, g.Items().Select(c => c.On("new")));
-		Assert.False(cv.On("mobile"));
+		Assert.False(canvas.On("mobile"));
 		n.CloseWindow(); Host.Frame(.1f);
 		Assert.Equal(1, g.childCount);
 		Assert.False(p.gameObject.activeSelf);
@@ -122,8 +122,8 @@ public class ListTests : Scene
 	[Fact]
 	public void GradesAndBadges()
 	{
-		MakeGame(cv);
-		var s = Add<ShowGrade>(cv, "s"); s.UI_showGrade = p;
+		MakeGame(canvas);
+		var s = Add<ShowGrade>(canvas, "s"); s.UI_showGrade = p;
 		var r = Enumerable.Range(0, 4).Select(i => "window/img_back/publish" + i + "/").ToArray();
 		for (int i = 0; i < 4; i++) { Txt(p, r[i] + "name"); Txt(p, r[i] + "grade"); Obj(p, r[i] + "recommend", i % 2 == 1); }
 		Txt(p, "window/averageGrade/grade");

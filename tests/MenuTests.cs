@@ -10,27 +10,7 @@ public class MenuTests : Scene
 
     internal static Menu Build()
     {
-        GameObject cam = new GameObject("cam");
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioSource>();
-        Transform c = Obj(null, "Canvas");
-        Obj(c, "changescene", false);
-        Menu m = Add<Menu>(c, "Menu");
-        m.menu1 = Obj(c, "menu1", false);
-        m.menu2 = Obj(c, "menu2", false);
-        m.newplayerMsg = Obj(c, "newplayerMsg", false);
-        m.title = Obj(c, "title");
-        Obj(m.title, "text_name1", false);
-        Obj(m.title, "text_name2", false);
-        m.newgameUI = Obj(c, "newgameUI", false);
-        m.nameUI = Obj(m.newgameUI, "createname");
-        Txt(m.nameUI, "input");
-        m.roleUI = Obj(m.newgameUI, "selectrole", false);
-        Txt(m.roleUI, "role_0/name");
-        Txt(m.roleUI, "role_1/name");
-        m.LanguageUI = Obj(c, "LanguageUI", false);
-        Template(Obj(m.LanguageUI, "window/scroll/grid"), "lan", "name");
-        m.sysmsg = MakeSystemMsg(c);
+        Menu m = Program.BuildMenu();
         Host.Frame(0.02f);
         return m;
     }
@@ -44,7 +24,7 @@ public class MenuTests : Scene
         Menu m = Build();
         Assert.True(On(m.menu1) && On(m.newplayerMsg) && On(m.title, "text_name1"));
         Assert.False(On(m.menu2) || On(m.title, "text_name2"));
-        Assert.Contains("AudioSource.Play cam", Host.Log);
+        Assert.Contains("AudioSource.Play Main Camera", Host.Log);
     }
 
     [Fact]
@@ -56,8 +36,8 @@ public class MenuTests : Scene
         Menu m = Build();
         Assert.True(On(m.menu2) && On(m.title, "text_name2"));
         Assert.False(On(m.menu1) || On(m.newplayerMsg) || On(m.title, "text_name1"));
-        Assert.Contains("AudioSource.Stop cam", Host.Log);
-        Assert.DoesNotContain("AudioSource.Play cam", Host.Log);
+        Assert.Contains("AudioSource.Stop Main Camera", Host.Log);
+        Assert.DoesNotContain("AudioSource.Play Main Camera", Host.Log);
     }
 
     [Fact]

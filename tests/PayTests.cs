@@ -5,7 +5,7 @@ using Xunit;
 
 public class PayTests : Scene
 {
-    Transform cv, ui, x;
+    Transform canvas, ui, x;
     GameLogic g;
     Slider sl;
     PayUI pay;
@@ -17,14 +17,14 @@ public class PayTests : Scene
     {
         p = GameData.Player;
         p.Exp = 200;
-        cv = new GameObject("Canvas").transform;
-        g = MakeGame(cv);
-        ui = Obj(cv, "pay", false);
+        canvas = new GameObject("Canvas").transform;
+        g = MakeGame(canvas);
+        ui = Obj(canvas, "pay", false);
         Obj(ui, "btn_back", false);
         x = Obj(ui, "window/img_back/exchange");
         sl = Add<Slider>(x, "Slider");
         foreach (string s in "tip exp/num exp/change exp/- money/num money/change money/+".Split(' ')) Txt(x, s);
-        pay = Add<PayUI>(cv, "ctl");
+        pay = Add<PayUI>(canvas, "ctl");
         pay.UI_Pay = ui;
         Host.Frame(0.1f);
     }
@@ -49,7 +49,7 @@ public class PayTests : Scene
         pay.Exchange();
         Assert.Equal(new[] { 100, 1300 }, new[] { p.Exp, p.Money });
         Assert.Equal(new[] { "1300", "100" }, new[] { g.money.text, g.exp.text });
-        Assert.Single(Messages(cv));
+        Assert.Single(Messages(canvas));
         Assert.Equal(new[] { 0f, 100f }, new[] { sl.value, sl.maxValue });
         pay.CloseWindow();
         Host.Frame(0.1f);
@@ -68,6 +68,6 @@ public class PayTests : Scene
         p.Exp = 100;
         pay.Exchange();
         Assert.Equal(new[] { 100, 1000 }, new[] { p.Exp, p.Money });
-        Assert.Empty(Messages(cv));
+        Assert.Empty(Messages(canvas));
     }
 }

@@ -18,22 +18,7 @@ public abstract class Scene
         GameLogic.OpenUICount = 0;
     }
 
-    /// <summary>The object at path ("a/b/c") under parent, made where missing; the last part gets the given active state.</summary>
-    protected static Transform Obj(Transform parent, string path, bool active = true)
-    {
-        foreach (string part in path.Split('/'))
-        {
-            Transform next = parent?.Find(part);
-            if (next == null)
-            {
-                next = new GameObject(part).transform;
-                next.SetParent(parent, false);
-            }
-            parent = next;
-        }
-        parent.gameObject.SetActive(active);
-        return parent;
-    }
+    protected static Transform Obj(Transform parent, string path, bool active = true) { return Program.Obj(parent, path, active); }
 
     protected static T Add<T>(Transform parent, string path, bool active = true) where T : Component, new()
     {
@@ -58,15 +43,6 @@ public abstract class Scene
         return t;
     }
 
-    protected static SystemMsg MakeSystemMsg(Transform ui)
-    {
-        SystemMsg sysmsg = Add<SystemMsg>(ui, "SystemMsg");
-        sysmsg.UI = ui;
-        sysmsg.SysMsg = Obj(ui, "SystemMsg/msgTip", false);
-        Txt(sysmsg.SysMsg, "msg");
-        return sysmsg;
-    }
-
     /// <summary>The texts of the messages shown so far under ui, oldest first.</summary>
     protected static string[] Messages(Transform ui)
     {
@@ -76,22 +52,7 @@ public abstract class Scene
         return list.ToArray();
     }
 
-    /// <summary>The game scene's "Game" object with GameLogic wired to a canvas.</summary>
-    protected static GameLogic MakeGame(Transform canvas)
-    {
-        GameObject game = new GameObject("Game");
-        GameLogic logic = game.AddComponent<GameLogic>();
-        game.AddComponent<TencentAds>();
-        logic.sysmsg = MakeSystemMsg(canvas);
-        logic.netRequest = Add<UI_NetRequest>(canvas, "UI_NetRequest", false);
-        Txt(logic.netRequest.transform, "tip");
-        logic.doingMsg = Obj(canvas, "doingMsg", false);
-        Txt(logic.doingMsg, "msg");
-        logic.money = Txt(canvas, "top/money");
-        logic.exp = Txt(canvas, "top/exp");
-        logic.numAni = Obj(canvas, "numAni");
-        return logic;
-    }
+    protected static GameLogic MakeGame(Transform canvas) { return Program.BuildGame(canvas); }
 
     protected static void Frames(float seconds, float step = 0.1f)
     {

@@ -5,24 +5,24 @@ using Xunit;
 
 public class UpgradeTests : Scene
 {
-    Transform cv, ui;
+    Transform canvas, ui;
     GameLogic g;
     GameData.PlayerData p;
     static string S(int id) => LanguageBase.GetString(id);
     bool On(string path) => path.Split('/').Aggregate(ui, (t, s) => t.Find(s)).gameObject.activeSelf;
     bool Shown(string a, string b) => ui.gameObject.activeSelf && On("window/" + a) && !On("window/" + b);
-    string[] Msgs => Messages(cv);
+    string[] Msgs => Messages(canvas);
 
     public UpgradeTests()
     {
         p = GameData.Player;
-        cv = new GameObject("Canvas").transform;
-        g = MakeGame(cv);
+        canvas = new GameObject("Canvas").transform;
+        g = MakeGame(canvas);
     }
 
     UpgradeBackType Cards()
     {
-        ui = Obj(cv, "upgrade", false);
+        ui = Obj(canvas, "upgrade", false);
         Obj(ui, "btn_back", false);
         foreach (string k in new[] { "back", "type" })
         {
@@ -31,7 +31,7 @@ public class UpgradeTests : Scene
             Add<OptionData>(t, "Button");
             Obj(ui, "window/btn_" + k + "/Image");
         }
-        var u = Add<UpgradeBackType>(cv, "ctl");
+        var u = Add<UpgradeBackType>(canvas, "ctl");
         u.UI_upgradeBackType = ui;
         u.systemMsg = g.sysmsg;
         u.money = g.exp;
@@ -98,7 +98,7 @@ public class UpgradeTests : Scene
 
     UpgradeSkill Skills()
     {
-        ui = Obj(cv, "skill", false);
+        ui = Obj(canvas, "skill", false);
         string[] tabs = { "design", "program", "art", "other" };
         for (int k = 0; k < 20; k++)
         {
@@ -111,7 +111,7 @@ public class UpgradeTests : Scene
         }
         Txt(ui, "window/learn/cost/Text");
         Txt(ui, "window/desc");
-        var s = Add<UpgradeSkill>(cv, "ctl");
+        var s = Add<UpgradeSkill>(canvas, "ctl");
         s.UI_upgradeSkill = ui;
         s.systemMsg = g.sysmsg;
         s.money = g.exp;

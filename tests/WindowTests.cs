@@ -6,53 +6,53 @@ using Xunit;
 
 public class WindowTests : Scene
 {
-	Transform cv;
-	public WindowTests() { cv = Obj(null, "Canvas"); MakeGame(cv); }
+	Transform canvas;
+	public WindowTests() { canvas = Obj(null, "Canvas"); MakeGame(canvas); }
 	static bool Runs() { double t = GameData.World.Time; Host.Frame(1); return GameData.World.Time > t; }
-	Transform W(string n, params string[] t) { var w = Obj(cv, n, false); foreach (var s in t) Txt(w, s); Obj(w, "btn_back", false); return w; }
+	Transform Window(string n, params string[] t) { var w = Obj(canvas, n, false); foreach (var s in t) Txt(w, s); Obj(w, "btn_back", false); return w; }
 
 	[Fact]
 	public void Tips()
 	{
-		var nt = Add<NewsTip>(cv, "nt"); nt.UI = cv;
-		nt.Tip_news = W("tn", "msg"); nt.Tip_achievement = W("ta", "msg", "mainplayer");
+		var nt = Add<NewsTip>(canvas, "nt"); nt.UI = canvas;
+		nt.Tip_news = Window("tn", "msg"); nt.Tip_achievement = Window("ta", "msg", "mainplayer");
 		nt.Msg("n", 1, 0); nt.Msg("a", 2, 7); nt.Msg("x", 3, 0);
-		var c = cv.Items().ToArray();
+		var c = canvas.Items().ToArray();
 		Assert.Equal(new[] { "tn(Clone)", "ta(Clone)" }, c.Select(t => t.name));
 		Assert.Equal(new[] { "n", "a", "7" }, new[] { Read(c[0], "msg"), Read(c[1], "msg"), Read(c[1], "mainplayer") });
 		Assert.True(c.All(t => t.gameObject.activeSelf));
 		GameLogic.SysMsg("m1"); GameLogic.SysMsg("m2");
-		Assert.Equal(new[] { "m1", "m2" }, Messages(cv));
+		Assert.Equal(new[] { "m1", "m2" }, Messages(canvas));
 	}
 
 	[Fact]
 	public void SystemTipAndDestroy()
 	{
-		Add<Destroy>(cv, "d").DestroyDelay = 1.5f;
-		var st = new[] { Add<SystemTip>(cv, "s0"), Add<SystemTip>(cv, "s1") };
+		Add<Destroy>(canvas, "d").DestroyDelay = 1.5f;
+		var st = new[] { Add<SystemTip>(canvas, "s0"), Add<SystemTip>(canvas, "s1") };
 		foreach (var s in st) { s.UI_systemTip = s.transform; Txt(s.transform, "txt_tip"); Add<Image>(s.transform, "img_back"); }
-		Color C(int i) => cv.F("s" + i + "/img_back").GetComponent<Image>().color;
+		Color C(int i) => canvas.F("s" + i + "/img_back").GetComponent<Image>().color;
 		Host.Frame(.5f);
 		st[0].OpenWindow("a"); st[1].OpenWindow2("b");
 		Assert.False(Runs());
-		Assert.NotNull(cv.Find("d"));
-		Assert.Equal("b", Read(cv, "s1/txt_tip"));
+		Assert.NotNull(canvas.Find("d"));
+		Assert.Equal("b", Read(canvas, "s1/txt_tip"));
 		Assert.Equal((new Color(1, 1, 1), new Color(201f / 255, 146f / 255, 146f / 255)), (C(0), C(1)));
 		st[0].CloseWindow();
-		Assert.False(cv.On("s0") || Runs());
-		Assert.Null(cv.Find("s0") ?? cv.Find("d"));
+		Assert.False(canvas.On("s0") || Runs());
+		Assert.Null(canvas.Find("s0") ?? canvas.Find("d"));
 		st[1].CloseWindow();
-		Host.Frame(.4f); Assert.NotNull(cv.Find("s1"));
-		Host.Frame(.1f); Assert.Null(cv.Find("s1"));
+		Host.Frame(.4f); Assert.NotNull(canvas.Find("s1"));
+		Host.Frame(.1f); Assert.Null(canvas.Find("s1"));
 		Assert.True(Runs());
 	}
 
-	static readonly string[] B = { "btn_share_weixin", "btn_share_weixin (1)", "btn_share_facebook", "btn_get" };
-	bool[] Btns() => B.Select(n => cv.On("aw/window/img_back/" + n)).ToArray();
+	static readonly string[] ShareButtons = { "btn_share_weixin", "btn_share_weixin (1)", "btn_share_facebook", "btn_get" };
+	bool[] Btns() => ShareButtons.Select(n => canvas.On("aw/window/img_back/" + n)).ToArray();
 	ShareAward Share()
 	{
-		var s = Add<ShareAward>(cv, "sa"); s.UI_award = W("aw"); s.UI_share = W("sh");
-		foreach (var n in B) Obj(s.UI_award, "window/img_back/" + n);
+		var s = Add<ShareAward>(canvas, "sa"); s.UI_award = Window("aw"); s.UI_share = Window("sh");
+		foreach (var n in ShareButtons) Obj(s.UI_award, "window/img_back/" + n);
 		Host.Frame(.1f);
 		return s;
 	}
@@ -64,15 +64,15 @@ public class WindowTests : Scene
 		s.OpenWindow();
 		Assert.Equal(new[] { true, true, true, false }, Btns());
 		Assert.False(Runs());
-		Assert.True(cv.On("aw/btn_back"));
+		Assert.True(canvas.On("aw/btn_back"));
 		s.CloseWindow();
-		Assert.False(cv.On("aw") || cv.On("aw/btn_back"));
+		Assert.False(canvas.On("aw") || canvas.On("aw/btn_back"));
 		Assert.True(Runs());
 		s.OpenWindow_Share(); Host.Frame(.5f);
-		Assert.True(cv.On("sh"));
-		Assert.True(cv.On("sh/btn_back"));
+		Assert.True(canvas.On("sh"));
+		Assert.True(canvas.On("sh/btn_back"));
 		s.CloseWindow_Share();
-		Assert.False(cv.On("sh"));
+		Assert.False(canvas.On("sh"));
 	}
 
 	[Fact]
@@ -90,31 +90,31 @@ public class WindowTests : Scene
 	[Fact]
 	public void CodeAward()
 	{
-		var f = Add<UI_FocusAward>(cv, "fa"); f.UI_award = W("aw"); f.Btn = Obj(cv, "btn");
-		var c = Txt(cv, "code"); Host.Frame(.1f);
+		var f = Add<UI_FocusAward>(canvas, "fa"); f.UI_award = Window("aw"); f.Btn = Obj(canvas, "btn");
+		var c = Txt(canvas, "code"); Host.Frame(.1f);
 		int e = GameData.Player.Exp + GameDefine.focusAwardExp;
 		f.OpenWindow();
 		Assert.False(Runs());
-		Assert.True(cv.On("aw/btn_back"));
+		Assert.True(canvas.On("aw/btn_back"));
 		c.text = "x"; f.GetAward(c);
-		Assert.True(cv.On("aw") && GameData.Player.Exp < e);
+		Assert.True(canvas.On("aw") && GameData.Player.Exp < e);
 		c.text = GameDefine.focusCode; f.GetAward(c);
 		Assert.Equal((e, 1), (GameData.Player.Exp, GameData.Player.GetFocusAward));
-		Assert.False(cv.On("aw") || cv.On("btn"));
+		Assert.False(canvas.On("aw") || canvas.On("btn"));
 		Assert.True(Runs());
 		f.OpenWindow(); f.GetAward(c);
 		Assert.Equal(e, GameData.Player.Exp);
-		Assert.Equal(3, Messages(cv).Distinct().Count());
+		Assert.Equal(3, Messages(canvas).Distinct().Count());
 	}
 
-	static readonly string[] R = { "vw/quwei", "vw/chuangyi", "fw/quwei", "fw/chuangyi", "fw/yishu" };
+	static readonly string[] RecordPaths = { "vw/quwei", "vw/chuangyi", "fw/quwei", "fw/chuangyi", "fw/yishu" };
 	ShowDevResult v; DevFinish f;
 	void Results()
 	{
-		v = Add<ShowDevResult>(cv, "v"); v.UI_showDevResult = W("vw", "quwei/Text", "chuangyi/Text");
-		v.chooseArt = Add<ChooseArt>(cv, "a"); v.chooseArt.UI_chooseArt = W("art");
-		f = Add<DevFinish>(cv, "f"); f.UI_devFinish = W("fw", "quwei/Text", "chuangyi/Text", "yishu/Text");
-		foreach (var r in R) Obj(cv, r + "/Record", false);
+		v = Add<ShowDevResult>(canvas, "v"); v.UI_showDevResult = Window("vw", "quwei/Text", "chuangyi/Text");
+		v.chooseArt = Add<ChooseArt>(canvas, "a"); v.chooseArt.UI_chooseArt = Window("art");
+		f = Add<DevFinish>(canvas, "f"); f.UI_devFinish = Window("fw", "quwei/Text", "chuangyi/Text", "yishu/Text");
+		foreach (var r in RecordPaths) Obj(canvas, r + "/Record", false);
 		Host.Frame(.1f);
 	}
 
@@ -122,9 +122,9 @@ public class WindowTests : Scene
 	public void ResultWindows()
 	{
 		Results();
-		var d = Add<ShowDesignResult>(cv, "d"); d.UI_showDesignResult = W("dw", "quwei/Text", "chuangyi/Text");
-		var o = Add<GameOver>(cv, "o"); o.UI_gameOver = W("ow", "txt_tip");
-		var w = Add<Win>(cv, "w"); w.UI_Win = W("ww");
+		var d = Add<ShowDesignResult>(canvas, "d"); d.UI_showDesignResult = Window("dw", "quwei/Text", "chuangyi/Text");
+		var o = Add<GameOver>(canvas, "o"); o.UI_gameOver = Window("ow", "txt_tip");
+		var w = Add<Win>(canvas, "w"); w.UI_Win = Window("ww");
 		(Action, Action, string)[] all = {
 			(() => d.OpenWindow("q", "c"), d.CloseWindow, "dw"),
 			(() => v.OpenWindow("q", "c", 0, 0), v.CloseWindow, "vw"),
@@ -133,18 +133,18 @@ public class WindowTests : Scene
 			(w.OpenWindow, w.CloseWindow, "ww") };
 		foreach (var (op, cl, n) in all)
 		{
-			op(); Assert.True(cv.On(n)); Assert.False(Runs());
-			cl(); Assert.False(cv.On(n)); Assert.True(Runs());
+			op(); Assert.True(canvas.On(n)); Assert.False(Runs());
+			cl(); Assert.False(canvas.On(n)); Assert.True(Runs());
 		}
-		Assert.Equal("qcqcqcyq", string.Concat(R.Prepend("dw/chuangyi").Prepend("dw/quwei").Select(p => Read(cv, p + "/Text")).Append(Read(cv, "ow/txt_tip"))));
-		Assert.True(cv.On("art"));
+		Assert.Equal("qcqcqcyq", string.Concat(RecordPaths.Prepend("dw/chuangyi").Prepend("dw/quwei").Select(p => Read(canvas, p + "/Text")).Append(Read(canvas, "ow/txt_tip"))));
+		Assert.True(canvas.On("art"));
 	}
 
 	[Fact]
 	public void ResultRecords()
 	{
 		Results();
-		bool[] Rec() => R.Select(p => cv.On(p + "/Record")).ToArray();
+		bool[] Rec() => RecordPaths.Select(p => canvas.On(p + "/Record")).ToArray();
 		v.OpenWindow("", "", 1, 2); f.OpenWindow("", "", "", 2, 1, 1);
 		Assert.Equal(new[] { true, false, false, true, true }, Rec());
 		v.CloseWindow(); f.CloseWindow();
@@ -156,7 +156,7 @@ public class WindowTests : Scene
 	{
 		var cam = Obj(null, "cam").gameObject; cam.AddComponent<Camera>();
 		var b = cam.AddComponent<BlurScript>(); b.enabled = false;
-		var p = new[] { Add<UI_Blur>(cv, "p1", false).gameObject, Add<UI_Blur>(cv, "p2", false).gameObject };
+		var p = new[] { Add<UI_Blur>(canvas, "p1", false).gameObject, Add<UI_Blur>(canvas, "p2", false).gameObject };
 		p[0].SetActive(true);
 		Assert.True(b.enabled);
 		p[1].SetActive(true); p[0].SetActive(false); Host.Frame(.5f);
@@ -171,7 +171,7 @@ public class WindowTests : Scene
 	[Fact]
 	public void NetRequest()
 	{
-		var n = cv.Find("UI_NetRequest").gameObject; Host.Frame(.5f);
+		var n = canvas.Find("UI_NetRequest").gameObject; Host.Frame(.5f);
 		GameLogic.ShowNetRequestTip("w"); Frames(4, .5f);
 		GameLogic.ShowNetRequestTip("x"); Frames(5.5f, .5f);
 		Assert.True(n.activeSelf);
