@@ -56,8 +56,9 @@ public class GameLogic : MonoBehaviour
 
     public static void OpenDoingMsg(string msg)
     {
-        Game().doingMsg.Find("msg").GetComponent<Text>().text = msg;
-        Game().doingMsg.gameObject.SetActive(true);
+        Transform doing = Game().doingMsg;
+        doing.Find("msg").GetComponent<Text>().text = msg;
+        doing.gameObject.SetActive(true);
     }
 
     public static void CloseDoingMsg()
@@ -67,8 +68,9 @@ public class GameLogic : MonoBehaviour
 
     public static void UpdateTopInfo()
     {
-        Game().money.text = GameData.Player.Money.ToString();
-        Game().exp.text = GameData.Player.Exp.ToString();
+        GameLogic game = Game();
+        game.money.text = GameData.Player.Money.ToString();
+        game.exp.text = GameData.Player.Exp.ToString();
     }
 
     public static void PlayGetNumAni(string type)

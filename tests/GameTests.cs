@@ -16,8 +16,8 @@ public class GameTests : Scene
         Host.Quit();
         Host.Reset();
         Menu m = MenuTests.Build();
-        Assert.True(MenuTests.On(m.menu2));
-        Assert.False(MenuTests.On(m.menu1));
+        Assert.True(m.menu2.On());
+        Assert.False(m.menu1.On());
         GameData.Load();
         Assert.Equal("Acme", GameData.Player.Name);
         Assert.Equal(1, GameData.Player.Role);
@@ -88,9 +88,9 @@ public class GameTests : Scene
         Obj(g.numAni, "money", false);
         Animator a = Add<Animator>(null, "a");
         new AniFinishEvent { anitype = "money" }.OnStateExit(a, default, 0);
-        Assert.False(MenuTests.On(a.transform));
-        Assert.True(MenuTests.On(g.numAni, "money"));
-        Assert.False(MenuTests.On(g.numAni, "exp"));
+        Assert.False(a.transform.On());
+        Assert.True(g.numAni.On("money"));
+        Assert.False(g.numAni.On("exp"));
     }
 
     [Fact]
@@ -104,7 +104,7 @@ public class GameTests : Scene
         Animator a = Add<Animator>(null, "a"), b = Add<Animator>(null, "b");
         new AniFinishEvent { anitype = "role_worktosleep" }.OnStateExit(a, default, 0);
         new AniFinishEvent { anitype = "other" }.OnStateExit(b, default, 0);
-        Assert.True(MenuTests.On(r.beizi) && MenuTests.On(a.transform));
-        Assert.False(MenuTests.On(b.transform) || MenuTests.On(g.numAni, "other"));
+        Assert.True(r.beizi.On() && a.transform.On());
+        Assert.False(b.transform.On() || g.numAni.On("other"));
     }
 }

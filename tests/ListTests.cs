@@ -6,14 +6,6 @@ using UnityEngine.UI;
 using Xunit;
 using M = GameConfig.Market;
 
-static class TreeQuery
-{
-	public static Transform F(this Transform t, string p) { foreach (var s in p.Split('/')) t = t?.Find(s); return t; }
-	public static bool On(this Transform t, string p) => t.F(p).gameObject.activeSelf;
-	public static IEnumerable<Transform> Items(this Transform g) => g.Cast<Transform>().Where(c => c.name.EndsWith("(Clone)"));
-	public static string[] Cols(this Transform g, params string[] f) => f.SelectMany(x => g.Items().Select(c => c.F(x).GetComponent<Text>().text)).ToArray();
-}
-
 public class ListTests : Scene
 {
 	Transform canvas, p, top, all;
@@ -26,7 +18,7 @@ public class ListTests : Scene
 			PlayerPrefs.SetString("Game" + (i + 1), JsonMapper.ToJson(new GameData.GameRecord { Name = "G" + (i + 1), Earnings = e[i], PlayerNum = i + 7, Back = i % 4, Type = 3 - i % 4, DevType = i % 3, Platform = i % 2, Scores = new[] { i, 2 * i, 3 * i }, Grade = new[] { "g" + i, "", "", "", "" } }));
 		PlayerPrefsX.SetIntArray("GameIds", Enumerable.Range(1, e.Length).ToArray());
 	}
-	string[] Info(IEnumerable<string> f) { var i = Obj(p, "window/gameinfo/img_info"); foreach (var s in f) if (i.F(s) == null) Txt(i, s); return f.Select(x => Read(i, x)).ToArray(); }
+	string[] Info(IEnumerable<string> f) { var i = Obj(p, "window/gameinfo/img_info"); foreach (var s in f) if (i.At(s) == null) Txt(i, s); return f.Select(x => Read(i, x)).ToArray(); }
 	Transform Grid(string s, params string[] t) { var g = Obj(p, "window/" + s + "/grid"); Template(g, "game", t); return g; }
 	static string L(int id) => LanguageBase.GetString(id);
 

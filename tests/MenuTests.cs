@@ -6,8 +6,6 @@ using Xunit;
 
 public class MenuTests : Scene
 {
-    internal static bool On(Transform t, string p = null) { return (p == null ? t : t.Find(p)).gameObject.activeSelf; }
-
     internal static Menu Build()
     {
         Menu m = Program.BuildMenu();
@@ -22,8 +20,8 @@ public class MenuTests : Scene
     {
         PlayerPrefs.SetInt("Language", 2);
         Menu m = Build();
-        Assert.True(On(m.menu1) && On(m.newplayerMsg) && On(m.title, "text_name1"));
-        Assert.False(On(m.menu2) || On(m.title, "text_name2"));
+        Assert.True(m.menu1.On() && m.newplayerMsg.On() && m.title.On("text_name1"));
+        Assert.False(m.menu2.On() || m.title.On("text_name2"));
         Assert.Contains("AudioSource.Play Main Camera", Host.Log);
     }
 
@@ -34,8 +32,8 @@ public class MenuTests : Scene
         PlayerPrefs.SetString("DearPlayer", "yes");
         PlayerPrefs.SetString("SoundOn", "no");
         Menu m = Build();
-        Assert.True(On(m.menu2) && On(m.title, "text_name2"));
-        Assert.False(On(m.menu1) || On(m.newplayerMsg) || On(m.title, "text_name1"));
+        Assert.True(m.menu2.On() && m.title.On("text_name2"));
+        Assert.False(m.menu1.On() || m.newplayerMsg.On() || m.title.On("text_name1"));
         Assert.Contains("AudioSource.Stop Main Camera", Host.Log);
         Assert.DoesNotContain("AudioSource.Play Main Camera", Host.Log);
     }
@@ -53,7 +51,7 @@ public class MenuTests : Scene
                 CultureInfo.CurrentUICulture = new CultureInfo(cul);
                 Menu m = Build();
                 Assert.Equal(lang, PlayerPrefs.GetInt("Language"));
-                Assert.Equal(lang < 3, On(m.title, "text_name1"));
+                Assert.Equal(lang < 3, m.title.On("text_name1"));
             }
         }
         finally { CultureInfo.CurrentUICulture = old; }
@@ -67,18 +65,18 @@ public class MenuTests : Scene
         Text n = m.nameUI.Find("input").GetComponent<Text>();
         m.CreateName(n);
         Assert.Equal(new[] { LanguageBase.GetString(500) }, Messages(m.transform.parent));
-        Assert.True(On(m.nameUI) && On(m.newgameUI));
-        Assert.False(On(m.roleUI));
+        Assert.True(m.nameUI.On() && m.newgameUI.On());
+        Assert.False(m.roleUI.On());
         n.text = "Acme";
         m.CreateName(n);
         Assert.Equal("Acme", GameData.Player.Name);
-        Assert.False(On(m.nameUI));
-        Assert.True(On(m.roleUI));
+        Assert.False(m.nameUI.On());
+        Assert.True(m.roleUI.On());
         Assert.Equal(LanguageBase.GetString(130), Read(m.roleUI, "role_0/name"));
         Assert.Equal(LanguageBase.GetString(131), Read(m.roleUI, "role_1/name"));
         m.SelectRole(1);
         Assert.Equal(1, GameData.Player.Role);
-        Assert.True(On(m.transform.parent, "changescene"));
+        Assert.True(m.transform.parent.On("changescene"));
         Frames(0.9f);
         Assert.DoesNotContain("LoadSceneAsync game", Host.Log);
         Frames(0.1f);
@@ -96,11 +94,11 @@ public class MenuTests : Scene
         GameData.Save();
         for (int i = 0; i < 5; i++) m.Restart();
         Assert.Equal(new[] { 5, 4, 3, 2, 1 }.Select(k => string.Format(LanguageBase.GetString(499), k)), Messages(m.transform.parent));
-        Assert.False(On(m.newgameUI));
+        Assert.False(m.newgameUI.On());
         Assert.Equal("Old", GameData.Player.Name);
         m.Restart();
         Assert.Equal(5, Messages(m.transform.parent).Length);
-        Assert.True(On(m.newgameUI));
+        Assert.True(m.newgameUI.On());
         Assert.Equal("", GameData.Player.Name);
         Assert.False(PlayerPrefs.HasKey("Player"));
         Assert.True(PlayerPrefs.HasKey("DearPlayer"));
@@ -119,16 +117,16 @@ public class MenuTests : Scene
         LanguageBase.SetLanguage(1);
         m.OpenLanguageUI();
         Transform[] items = Grid(m).Cast<Transform>().Skip(1).ToArray();
-        Assert.True(On(m.LanguageUI));
+        Assert.True(m.LanguageUI.On());
         Assert.Equal(new[] { 1, 2, 3, 4 }, items.Select(t => t.GetComponent<OptionData>().ID));
         Assert.Equal("English", Read(items[2], "name"));
         Assert.Equal(4, items.Select(t => Read(t, "name")).Distinct().Count());
-        Assert.All(items, t => Assert.True(On(t)));
+        Assert.All(items, t => Assert.True(t.On()));
         m.SelectLanguage(items[3].gameObject);
         Host.Frame(0.02f);
         Assert.Equal(4, PlayerPrefs.GetInt("Language"));
         Assert.Contains("LoadSceneAsync menu", Host.Log);
-        Assert.False(On(m.LanguageUI));
+        Assert.False(m.LanguageUI.On());
         Assert.Equal(new[] { "lan" }, Grid(m).Cast<Transform>().Select(t => t.name));
     }
 

@@ -11,7 +11,6 @@ public class PayTests : Scene
     PayUI pay;
     GameData.PlayerData p;
     static string S(int id) => LanguageBase.GetString(id);
-    bool On(Transform t, string a, string b = null) => (b == null ? t.Find(a) : t.Find(a).Find(b)).gameObject.activeSelf;
 
     public PayTests()
     {
@@ -38,14 +37,14 @@ public class PayTests : Scene
         pay.OpenWindow();
         Frames(0.5f);
         Assert.Equal(t, GameData.World.Time);
-        Assert.True(ui.gameObject.activeSelf && On(ui, "btn_back"));
+        Assert.True(ui.gameObject.activeSelf && ui.On("btn_back"));
         Assert.Equal(new[] { 0f, 200f }, new[] { sl.value, sl.maxValue });
         Assert.Equal(string.Format(S(542), "3"), Read(x, "tip"));
-        Assert.False(On(x, "exp", "change") || On(x, "money", "+"));
+        Assert.False(x.On("exp/change") || x.On("money/+"));
         sl.value = 100;
         pay.OnExchange();
         Assert.Equal(new[] { "100", "300" }, new[] { Read(x, "exp/change"), Read(x, "money/change") });
-        Assert.True(On(x, "exp", "-") && On(x, "money", "+"));
+        Assert.True(x.On("exp/-") && x.On("money/+"));
         pay.Exchange();
         Assert.Equal(new[] { 100, 1300 }, new[] { p.Exp, p.Money });
         Assert.Equal(new[] { "1300", "100" }, new[] { g.money.text, g.exp.text });
@@ -54,7 +53,7 @@ public class PayTests : Scene
         pay.CloseWindow();
         Host.Frame(0.1f);
         Assert.True(GameData.World.Time > t);
-        Assert.False(ui.gameObject.activeSelf || On(ui, "btn_back"));
+        Assert.False(ui.gameObject.activeSelf || ui.On("btn_back"));
     }
 
     [Fact]

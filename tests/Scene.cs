@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,8 +31,7 @@ public abstract class Scene
 
     protected static string Read(Transform parent, string path)
     {
-        foreach (string part in path.Split('/')) parent = parent.Find(part);
-        return parent.GetComponent<Text>().text;
+        return parent.At(path).GetComponent<Text>().text;
     }
 
     /// <summary>A list template: inactive, ID -99, with a Text child for each name given.</summary>
@@ -46,7 +47,7 @@ public abstract class Scene
     /// <summary>The texts of the messages shown so far under ui, oldest first.</summary>
     protected static string[] Messages(Transform ui)
     {
-        var list = new System.Collections.Generic.List<string>();
+        var list = new List<string>();
         foreach (Transform t in ui)
             if (t.name == "msgTip(Clone)") list.Add(Read(t, "msg"));
         return list.ToArray();
@@ -58,4 +59,13 @@ public abstract class Scene
     {
         for (float t = 0; t < seconds - 1e-4f; t += step) Host.Frame(step);
     }
+}
+
+/// <summary>Lookups by path ("a/b") in a built scene.</summary>
+static class TreeQuery
+{
+    public static Transform At(this Transform t, string p) { foreach (var s in p.Split('/')) t = t?.Find(s); return t; }
+    public static bool On(this Transform t, string p = null) => (p == null ? t : t.At(p)).gameObject.activeSelf;
+    public static IEnumerable<Transform> Items(this Transform g) => g.Cast<Transform>().Where(c => c.name.EndsWith("(Clone)"));
+    public static string[] Cols(this Transform g, params string[] f) => f.SelectMany(x => g.Items().Select(c => c.At(x).GetComponent<Text>().text)).ToArray();
 }

@@ -9,7 +9,7 @@ public class UpgradeTests : Scene
     GameLogic g;
     GameData.PlayerData p;
     static string S(int id) => LanguageBase.GetString(id);
-    bool On(string path) => path.Split('/').Aggregate(ui, (t, s) => t.Find(s)).gameObject.activeSelf;
+    bool On(string path) => ui.On(path);
     bool Shown(string a, string b) => ui.gameObject.activeSelf && On("window/" + a) && !On("window/" + b);
     string[] Msgs => Messages(canvas);
 

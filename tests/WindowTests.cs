@@ -31,7 +31,7 @@ public class WindowTests : Scene
 		Add<Destroy>(canvas, "d").DestroyDelay = 1.5f;
 		var st = new[] { Add<SystemTip>(canvas, "s0"), Add<SystemTip>(canvas, "s1") };
 		foreach (var s in st) { s.UI_systemTip = s.transform; Txt(s.transform, "txt_tip"); Add<Image>(s.transform, "img_back"); }
-		Color C(int i) => canvas.F("s" + i + "/img_back").GetComponent<Image>().color;
+		Color C(int i) => canvas.At("s" + i + "/img_back").GetComponent<Image>().color;
 		Host.Frame(.5f);
 		st[0].OpenWindow("a"); st[1].OpenWindow2("b");
 		Assert.False(Runs());
