@@ -39,6 +39,7 @@ public class PayUI : MonoBehaviour
     public void UpdateUI()
     {
         InitExchange();
+        UpdateMoney();
         UpdateExchange(0);
     }
 

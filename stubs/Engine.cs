@@ -84,6 +84,7 @@ namespace UnityEngine
             Down.Clear();
             Up.Clear();
             Log.Clear();
+            AndroidJavaObject.Replies.Clear();
             PointerOverUI = false;
             Input.mousePosition = new Vector3();
         }
@@ -509,9 +510,11 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    /// <summary>The Android device's stand-in: calls are reported and answer default values.</summary>
+    /// <summary>The Android device's stand-in: calls are reported and answer what Replies holds, else default values.</summary>
     public class AndroidJavaObject
     {
+        /// <summary>The device's answers that the host gives: method name to what Call&lt;T&gt; returns.</summary>
+        public static Dictionary<string, object> Replies = new Dictionary<string, object>();
         readonly string objectName;
         public AndroidJavaObject(string name) { objectName = name; }
         public override string ToString() { return objectName; }
@@ -529,7 +532,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args)
         {
             Call(methodName, args);
-            return default(T);
+            return Replies.TryGetValue(methodName, out object reply) ? (T)reply : default(T);
         }
     }
 

@@ -1,5 +1,5 @@
-// Stand-in for the GDT ad service's Unity plug-in (Tencent.GDT): no ads are fetched; each call is
-// reported and the listener hears the callbacks a successful load would bring.
+// Stand-in for the GDT ad service's Unity plug-in (Tencent.GDT): no ads are fetched; each load, show
+// and close is reported and the listener hears the callbacks a successful load would bring.
 using UnityEngine;
 
 namespace Tencent.GDT
@@ -66,7 +66,11 @@ namespace Tencent.GDT
 
         public RewardVideoAd(string posId) { this.posId = posId; }
         public void SetListener(IRewardVideoAdListener listener) { this.listener = listener; }
-        public void LoadAd() { listener.OnAdLoaded(); }
+        public void LoadAd()
+        {
+            Host.Report("RewardVideoAd.LoadAd " + posId);
+            listener.OnAdLoaded();
+        }
         public void ShowAd() { Host.Report("RewardVideoAd.ShowAd " + posId); }
     }
 }

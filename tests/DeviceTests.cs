@@ -56,7 +56,7 @@ public class DeviceTests : Scene
 		var g = MakeGame(Obj(null, "Canvas"));
 		g.netRequest.gameObject.AddComponent<Seen>(); Host.Frame(0.1f);
 		Ads.ShowRewardedAd();
-		Assert.Equal(new[] { "on", "off", "RewardVideoAd.ShowAd " + Constants.rewardVideoPosId }, Host.Log);
+		Assert.Equal(new[] { "on", "RewardVideoAd.LoadAd " + Constants.rewardVideoPosId, "off", "RewardVideoAd.ShowAd " + Constants.rewardVideoPosId }, Host.Log);
 		Assert.NotEmpty(Read(g.netRequest.transform, "tip"));
 	}
 
@@ -83,5 +83,10 @@ public class DeviceTests : Scene
 		Host.Press(KeyCode.Home); Host.Frame(0.1f);
 		Host.Press(KeyCode.Escape); Host.Frame(0.1f);
 		Assert.Equal(new[] { "showBannerAd", "hideBannerAd", "showSpotAd", "showOfferWallDialog", "queryPoints", "hideSpotAd", "hideSpotAd", "exitApp" }.Select(m => "Android currentActivity." + m + "()"), Host.Log);
+		AndroidJavaObject.Replies["hideSpotAd"] = true;
+		AndroidJavaObject.Replies["queryPoints"] = 12.5f;
+		Host.Press(KeyCode.Escape); Host.Frame(0.1f);
+		Assert.Equal(12.5f, y.GetAdPoints());
+		Assert.DoesNotContain("Android currentActivity.exitApp()", Host.Log.Skip(8));
 	}
 }

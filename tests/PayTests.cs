@@ -11,6 +11,7 @@ public class PayTests : Scene
     PayUI pay;
     GameData.PlayerData p;
     static string S(int id) => LanguageBase.GetString(id);
+    string[] Nums() => new[] { Read(x, "exp/num"), Read(x, "money/num") };
 
     public PayTests()
     {
@@ -39,6 +40,7 @@ public class PayTests : Scene
         Assert.Equal(t, GameData.World.Time);
         Assert.True(ui.gameObject.activeSelf && ui.On("btn_back"));
         Assert.Equal(new[] { 0f, 200f }, new[] { sl.value, sl.maxValue });
+        Assert.Equal(new[] { "200", "1000" }, Nums());
         Assert.Equal(string.Format(S(542), "3"), Read(x, "tip"));
         Assert.False(x.On("exp/change") || x.On("money/+"));
         sl.value = 100;
@@ -50,6 +52,7 @@ public class PayTests : Scene
         Assert.Equal(new[] { "1300", "100" }, new[] { g.money.text, g.exp.text });
         Assert.Single(Messages(canvas));
         Assert.Equal(new[] { 0f, 100f }, new[] { sl.value, sl.maxValue });
+        Assert.Equal(new[] { "100", "1300" }, Nums());
         pay.CloseWindow();
         Host.Frame(0.1f);
         Assert.True(GameData.World.Time > t);
