@@ -70,7 +70,7 @@ public class WindowTests : Scene
 		Assert.True(Runs());
 		s.OpenWindow_Share(); Host.Frame(.5f);
 		Assert.True(canvas.On("sh"));
-		Assert.True(canvas.On("sh/btn_back"));
+		Assert.True(canvas.On("sh/btn_back") && !canvas.On("aw/btn_back"));
 		s.CloseWindow_Share();
 		Assert.False(canvas.On("sh"));
 	}
