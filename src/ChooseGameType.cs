@@ -115,12 +115,12 @@ public class ChooseGameType : MonoBehaviour
         else if (uiType == 2)
         {
             UI_window.Find("choices").gameObject.SetActive(true);
-            Transform scroll_back = UI_window.Find("choices").Find("scroll_gametype");
-            scroll_back.gameObject.SetActive(true);
+            Transform scroll_gametype = UI_window.Find("choices").Find("scroll_gametype");
+            scroll_gametype.gameObject.SetActive(true);
             for (int i = 0; i < GameConfig.GameType.Name.Length; i++)
             {
-                Transform item = Instantiate(scroll_back.Find("grid").Find("gametype"));
-                item.SetParent(scroll_back.Find("grid"), false);
+                Transform item = Instantiate(scroll_gametype.Find("grid").Find("gametype"));
+                item.SetParent(scroll_gametype.Find("grid"), false);
 
                 int id = i;
                 string level = "Lv." + GameData.Player.GameTypeLevel[i].ToString();
@@ -144,12 +144,12 @@ public class ChooseGameType : MonoBehaviour
         else if (uiType == 3)
         {
             UI_window.Find("choices").gameObject.SetActive(true);
-            Transform scroll_back = UI_window.Find("choices").Find("scroll_devtype");
-            scroll_back.gameObject.SetActive(true);
+            Transform scroll_devtype = UI_window.Find("choices").Find("scroll_devtype");
+            scroll_devtype.gameObject.SetActive(true);
             for (int i = 0; i < GameConfig.GameDevType.Name.Length; i++)
             {
-                Transform item = Instantiate(scroll_back.Find("grid").Find("devtype"));
-                item.SetParent(scroll_back.Find("grid"), false);
+                Transform item = Instantiate(scroll_devtype.Find("grid").Find("devtype"));
+                item.SetParent(scroll_devtype.Find("grid"), false);
 
                 // Ways of working are never locked; every entry carries its own index.
                 item.gameObject.GetComponent<OptionData>().ID = i;
@@ -293,11 +293,11 @@ public class ChooseGameType : MonoBehaviour
     public void ChangeTraitPoint(int param)
     {
         //值相反：i, -i
-        int num = 1;
+        int step = 1;
         int index;
         if(param < 0)
         {
-            num = -1;//减少
+            step = -1;//减少
             index = -param - 1;
         }
         else
@@ -306,19 +306,19 @@ public class ChooseGameType : MonoBehaviour
         }
 
         //调整前判断
-        if(num + (TraitPoints[0] + TraitPoints[1] + TraitPoints[2]) > GameData.Player.TraitPoint)
+        if(step + (TraitPoints[0] + TraitPoints[1] + TraitPoints[2]) > GameData.Player.TraitPoint)
         {
             return;
         }
         // A trait never drops below zero.
-        if(TraitPoints[index] + num < 0)
+        if(TraitPoints[index] + step < 0)
         {
             return;
         }
 
-        TraitPoints[index] += num;
+        TraitPoints[index] += step;
         // Kept in step so TraitPoint_left always equals TraitPoint minus the three points.
-        TraitPoint_left -= num;
+        TraitPoint_left -= step;
 
         UpdateTraitPoint();
     }

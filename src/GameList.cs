@@ -86,15 +86,15 @@ public class GameList : MonoBehaviour {
         Transform grid1 = UI_gamelist.Find("window").Find("scroll").Find("grid");
         Transform grid2 = UI_gamelist.Find("window").Find("scroll_all").Find("grid");
         UI_gamelist.gameObject.SetActive(false);
-        foreach (Transform grid in grid1)
+        foreach (Transform item in grid1)
         {
-            if(grid.gameObject.GetComponent<OptionData>().ID != -99)
-                Destroy(grid.gameObject);
+            if(item.gameObject.GetComponent<OptionData>().ID != -99)
+                Destroy(item.gameObject);
         }
-        foreach (Transform grid in grid2)
+        foreach (Transform item in grid2)
         {
-            if(grid.gameObject.GetComponent<OptionData>().ID != -99)
-                Destroy(grid.gameObject);
+            if(item.gameObject.GetComponent<OptionData>().ID != -99)
+                Destroy(item.gameObject);
         }
 
         UI_gamelist.Find("btn_back").gameObject.SetActive(false);
@@ -104,15 +104,15 @@ public class GameList : MonoBehaviour {
     {
         Transform grid1 = UI_gamelist.Find("window").Find("scroll").Find("grid");
         Transform grid2 = UI_gamelist.Find("window").Find("scroll_all").Find("grid");
-        foreach (Transform grid in grid1)
+        foreach (Transform item in grid1)
         {
-            if(grid.gameObject.GetComponent<OptionData>().ID != -99)
-                Destroy(grid.gameObject);
+            if(item.gameObject.GetComponent<OptionData>().ID != -99)
+                Destroy(item.gameObject);
         }
-        foreach (Transform grid in grid2)
+        foreach (Transform item in grid2)
         {
-            if(grid.gameObject.GetComponent<OptionData>().ID != -99)
-                Destroy(grid.gameObject);
+            if(item.gameObject.GetComponent<OptionData>().ID != -99)
+                Destroy(item.gameObject);
         }
     }
 

@@ -47,10 +47,10 @@ public class MarketGameList : MonoBehaviour {
 
         Transform grid1 = UI_gamelist.Find("window").Find("scroll").Find("grid");
         UI_gamelist.gameObject.SetActive(false);
-        foreach (Transform grid in grid1)
+        foreach (Transform item in grid1)
         {
-            if(grid.gameObject.GetComponent<OptionData>().ID != -99)
-                Destroy(grid.gameObject);
+            if(item.gameObject.GetComponent<OptionData>().ID != -99)
+                Destroy(item.gameObject);
         }
 
         UI_gamelist.Find("btn_back").gameObject.SetActive(false);

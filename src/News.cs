@@ -21,15 +21,15 @@ public class News : MonoBehaviour
         for (int i = news.Length - 1; i >= 0; i--)
         {
             Transform grid = UI_news.Find("window").Find("scroll").Find("grid");
-            Transform temp = Instantiate(grid.Find("news"));
-            temp.SetParent(grid, false);
-            temp.gameObject.GetComponent<OptionData>().ID = i;
-            temp.Find("Text").gameObject.GetComponent<Text>().text = news[i];
+            Transform item = Instantiate(grid.Find("news"));
+            item.SetParent(grid, false);
+            item.gameObject.GetComponent<OptionData>().ID = i;
+            item.Find("Text").gameObject.GetComponent<Text>().text = news[i];
             if(i == news.Length - 1)
             {
-                temp.Find("new").gameObject.SetActive(true);
+                item.Find("new").gameObject.SetActive(true);
             }
-            temp.gameObject.SetActive(true);
+            item.gameObject.SetActive(true);
         }
 
         // The back button appears after window_delay; CloseWindow hides it again, so the delay

@@ -49,23 +49,23 @@ public class UpgradeBackType : MonoBehaviour
     private void Clone(int index){
         if(index == 1){
             for(int i = 0;i<GameConfig.GameBack.Name.Length;i++){
-                Transform scroll = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
+                Transform grid = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
                 int itemlevel =GameData.Player.GameBackLevel[i];
                 //克隆
-                Transform obj = Instantiate(scroll.Find("back"));
-                obj.SetParent(scroll,false);
+                Transform card = Instantiate(grid.Find("back"));
+                card.SetParent(grid,false);
                 // Index i links the card and its Button to GameBackLevel[i]. UpgradeBack reads the
                 // Button's ID.
-                obj.gameObject.GetComponent<OptionData>().ID = i;//编号
-                obj.Find("Button").gameObject.GetComponent<OptionData>().ID = i;
+                card.gameObject.GetComponent<OptionData>().ID = i;//编号
+                card.Find("Button").gameObject.GetComponent<OptionData>().ID = i;
                 //设置数值
                 Texture2D texIcon = Resources.Load(GameConfig.GameBack.IconPath[i]) as Texture2D;
                 // The sprite covers the whole texture with a centred pivot. Each IconPath must
                 // load as a Texture2D, otherwise texIcon is null and reading its width throws.
-                Sprite iconb = Sprite.Create(texIcon, new Rect(new Vector2(0, 0), new Vector2(texIcon.width, texIcon.height)), new Vector2(0.5f, 0.5f));
-                obj.Find("icon").gameObject.GetComponent<Image>().sprite = iconb;
-                obj.Find("icon").Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.GameBack.Name[i]);
-                obj.Find("icon").Find("level").gameObject.GetComponent<Text>().text = "Lv."+itemlevel.ToString();
+                Sprite icon = Sprite.Create(texIcon, new Rect(new Vector2(0, 0), new Vector2(texIcon.width, texIcon.height)), new Vector2(0.5f, 0.5f));
+                card.Find("icon").gameObject.GetComponent<Image>().sprite = icon;
+                card.Find("icon").Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.GameBack.Name[i]);
+                card.Find("icon").Find("level").gameObject.GetComponent<Text>().text = "Lv."+itemlevel.ToString();
                 string desc = "";
                 // Effect is indexed by level and shared by every background. Its last index is the
                 // top level. With 5 entries, levels 0 to 3 can still be upgraded.
@@ -76,54 +76,54 @@ public class UpgradeBackType : MonoBehaviour
                     desc = ((int)(GameConfig.GameBack.Effect[itemlevel+1]*100)).ToString() + "%"+string.Format(LanguageBase.GetString(501),((int)(GameConfig.GameBack.Effect[itemlevel]*100)).ToString());
                     // Cost[i] is indexed by target level, so this is the price of reaching level
                     // itemlevel+1.
-                    obj.Find("money").gameObject.GetComponent<Text>().text = GameConfig.GameBack.Cost[i][itemlevel+1].ToString();
+                    card.Find("money").gameObject.GetComponent<Text>().text = GameConfig.GameBack.Cost[i][itemlevel+1].ToString();
                     // A cost of -1 marks a next level that cannot be bought. It shows "???", hides
                     // the button and shows text 502.
                     if(GameConfig.GameBack.Cost[i][itemlevel+1] == -1){
-                        obj.Find("money").gameObject.GetComponent<Text>().text = "???";
-                        obj.Find("Button").gameObject.SetActive(false);
-                        obj.Find("toplevel").gameObject.GetComponent<Text>().text = LanguageBase.GetString(502);
+                        card.Find("money").gameObject.GetComponent<Text>().text = "???";
+                        card.Find("Button").gameObject.SetActive(false);
+                        card.Find("toplevel").gameObject.GetComponent<Text>().text = LanguageBase.GetString(502);
                     }
                 }else{//最高级
                     // At the top level only the current effect is shown, and no button is offered.
                     desc = ((int)(GameConfig.GameBack.Effect[itemlevel]*100)).ToString() + "%";
-                    obj.Find("money").gameObject.GetComponent<Text>().text = "--";
-                    obj.Find("Button").gameObject.SetActive(false);
+                    card.Find("money").gameObject.GetComponent<Text>().text = "--";
+                    card.Find("Button").gameObject.SetActive(false);
                 }
-                obj.Find("desc").gameObject.GetComponent<Text>().text = LanguageBase.GetString(503) + desc;
-                obj.gameObject.SetActive(true);
+                card.Find("desc").gameObject.GetComponent<Text>().text = LanguageBase.GetString(503) + desc;
+                card.gameObject.SetActive(true);
             }
         }else{
             for(int i = 0;i<GameConfig.GameType.Name.Length;i++){
-                Transform scroll = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
+                Transform grid = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
                 int itemlevel =GameData.Player.GameTypeLevel[i];
                 //克隆
-                Transform obj = Instantiate(scroll.Find("type"));
-                obj.SetParent(scroll,false);
-                obj.gameObject.GetComponent<OptionData>().ID = i;//编号
-                obj.Find("Button").gameObject.GetComponent<OptionData>().ID = i;
+                Transform card = Instantiate(grid.Find("type"));
+                card.SetParent(grid,false);
+                card.gameObject.GetComponent<OptionData>().ID = i;//编号
+                card.Find("Button").gameObject.GetComponent<OptionData>().ID = i;
                 //设置数值
                 Texture2D texIcon = Resources.Load(GameConfig.GameType.IconPath[i]) as Texture2D;
-                Sprite iconb = Sprite.Create(texIcon, new Rect(new Vector2(0, 0), new Vector2(texIcon.width, texIcon.height)), new Vector2(0.5f, 0.5f));
-                obj.Find("icon").gameObject.GetComponent<Image>().sprite = iconb;
-                obj.Find("icon").Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.GameType.Name[i]);
-                obj.Find("icon").Find("level").gameObject.GetComponent<Text>().text = "Lv."+itemlevel.ToString();
+                Sprite icon = Sprite.Create(texIcon, new Rect(new Vector2(0, 0), new Vector2(texIcon.width, texIcon.height)), new Vector2(0.5f, 0.5f));
+                card.Find("icon").gameObject.GetComponent<Image>().sprite = icon;
+                card.Find("icon").Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.GameType.Name[i]);
+                card.Find("icon").Find("level").gameObject.GetComponent<Text>().text = "Lv."+itemlevel.ToString();
                 string desc = "";
                 if(itemlevel < (GameConfig.GameType.Effect.Length-1)){//不是最高级
                     desc = ((int)(GameConfig.GameType.Effect[itemlevel+1]*100)).ToString() + "%"+string.Format(LanguageBase.GetString(501),((int)(GameConfig.GameType.Effect[itemlevel]*100)).ToString());
-                    obj.Find("money").gameObject.GetComponent<Text>().text = GameConfig.GameType.Cost[i][itemlevel+1].ToString();
+                    card.Find("money").gameObject.GetComponent<Text>().text = GameConfig.GameType.Cost[i][itemlevel+1].ToString();
                     if(GameConfig.GameType.Cost[i][itemlevel+1] == -1){
-                        obj.Find("money").gameObject.GetComponent<Text>().text = "???";
-                        obj.Find("Button").gameObject.SetActive(false);
-                        obj.Find("toplevel").gameObject.GetComponent<Text>().text = LanguageBase.GetString(502);
+                        card.Find("money").gameObject.GetComponent<Text>().text = "???";
+                        card.Find("Button").gameObject.SetActive(false);
+                        card.Find("toplevel").gameObject.GetComponent<Text>().text = LanguageBase.GetString(502);
                     }
                 }else{//最高级
                     desc = ((int)(GameConfig.GameType.Effect[itemlevel]*100)).ToString() + "%";
-                    obj.Find("money").gameObject.GetComponent<Text>().text = "--";
-                    obj.Find("Button").gameObject.SetActive(false);
+                    card.Find("money").gameObject.GetComponent<Text>().text = "--";
+                    card.Find("Button").gameObject.SetActive(false);
                 }
-                obj.Find("desc").gameObject.GetComponent<Text>().text = LanguageBase.GetString(503) + desc;
-                obj.gameObject.SetActive(true);
+                card.Find("desc").gameObject.GetComponent<Text>().text = LanguageBase.GetString(503) + desc;
+                card.gameObject.SetActive(true);
             }
         }
     }
@@ -134,15 +134,15 @@ public class UpgradeBackType : MonoBehaviour
     /// </summary>
     public void CloseWindow()
     {
-        Transform scroll1 = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
-        Transform scroll2 = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
+        Transform grid1 = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
+        Transform grid2 = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
         UI_upgradeBackType.gameObject.SetActive(false); 
-        foreach(Transform item in scroll1){
+        foreach(Transform item in grid1){
             if(item.gameObject.GetComponent<OptionData>().ID != -99){
                 Destroy(item.gameObject);
             }
         }
-        foreach(Transform item in scroll2){
+        foreach(Transform item in grid2){
             if(item.gameObject.GetComponent<OptionData>().ID != -99){
                 Destroy(item.gameObject);
             }
@@ -151,14 +151,14 @@ public class UpgradeBackType : MonoBehaviour
     }
 
     private void Remove(){
-        Transform scroll1 = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
-        Transform scroll2 = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
-        foreach(Transform item in scroll1){
+        Transform grid1 = UI_upgradeBackType.Find("window").Find("scroll_back").Find("grid");
+        Transform grid2 = UI_upgradeBackType.Find("window").Find("scroll_type").Find("grid");
+        foreach(Transform item in grid1){
             if(item.gameObject.GetComponent<OptionData>().ID != -99){
                 Destroy(item.gameObject);
             }
         }
-        foreach(Transform item in scroll2){
+        foreach(Transform item in grid2){
             if(item.gameObject.GetComponent<OptionData>().ID != -99){
                 Destroy(item.gameObject);
             }
@@ -172,8 +172,8 @@ public class UpgradeBackType : MonoBehaviour
     /// </summary>
     public void UpgradeBack(GameObject btn){
         int index = btn.gameObject.GetComponent<OptionData>().ID;
-        int coinneeded = GameConfig.GameBack.Cost[index][GameData.Player.GameBackLevel[index]+1];
-        if(GameData.Player.Exp < coinneeded){
+        int expneeded = GameConfig.GameBack.Cost[index][GameData.Player.GameBackLevel[index]+1];
+        if(GameData.Player.Exp < expneeded){
             //踏练值不足
 			string msg = LanguageBase.GetString(504);
             systemMsg.Msg(msg);
@@ -181,7 +181,7 @@ public class UpgradeBackType : MonoBehaviour
         }
 		// Exp and level change at once. The list is rebuilt only when Msg_FinishLearn1 runs 3
 		// seconds later.
-		GameData.Player.Exp -= coinneeded;
+		GameData.Player.Exp -= expneeded;
         GameData.Player.GameBackLevel[index] += 1;
         money.text = GameData.Player.Exp.ToString();
         //播放背诵
@@ -194,14 +194,14 @@ public class UpgradeBackType : MonoBehaviour
 	/// </summary>
 	public void UpgradeType(GameObject btn){
         int index = btn.gameObject.GetComponent<OptionData>().ID;
-        int coinneeded = GameConfig.GameType.Cost[index][GameData.Player.GameTypeLevel[index]+1];
-        if(GameData.Player.Exp < coinneeded){
+        int expneeded = GameConfig.GameType.Cost[index][GameData.Player.GameTypeLevel[index]+1];
+        if(GameData.Player.Exp < expneeded){
             //踏练值不足
 			string msg = LanguageBase.GetString(504);
             systemMsg.Msg(msg);
             return;
         }
-		GameData.Player.Exp -= coinneeded;
+		GameData.Player.Exp -= expneeded;
         GameData.Player.GameTypeLevel[index] += 1;
         money.text = GameData.Player.Exp.ToString();
         //播放背诵
