@@ -37,7 +37,7 @@ public class Menu : MonoBehaviour
         {
             // Language, SoundOn and review_v2 are read before DeleteAll wipes them, then written
             // back so a reset keeps these settings.
-            int Language= PlayerPrefs.GetInt("Language");
+            int language = PlayerPrefs.GetInt("Language");
             string SoundOn = PlayerPrefs.GetString("SoundOn");
             string review = PlayerPrefs.GetString("review_v2");
             PlayerPrefs.DeleteAll();
@@ -46,7 +46,7 @@ public class Menu : MonoBehaviour
             PlayerPrefs.SetString("DearPlayer", "");
             PlayerPrefs.SetString("SoundOn", SoundOn);
             PlayerPrefs.SetString("review_v2", review);
-            LanguageBase.SetLanguage(Language);
+            LanguageBase.SetLanguage(language);
             OpenNewGameUI();
         }
         else

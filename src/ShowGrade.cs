@@ -18,19 +18,19 @@ public class ShowGrade : MonoBehaviour
         Transform publish1 = UI_showGrade.Find("window").Find("img_back").Find("publish1");
         Transform publish2 = UI_showGrade.Find("window").Find("img_back").Find("publish2");
         Transform publish3 = UI_showGrade.Find("window").Find("img_back").Find("publish3");
-        Transform[] arr = new Transform[] { publish0, publish1, publish2, publish3 };
-        for (int i = 0; i < arr.Length; i++)
+        Transform[] publishes = new Transform[] { publish0, publish1, publish2, publish3 };
+        for (int i = 0; i < publishes.Length; i++)
         {
-            arr[i].Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.Publish.Name[i]);
-            arr[i].Find("grade").gameObject.GetComponent<Text>().text = grade[i + 1];
+            publishes[i].Find("name").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.Publish.Name[i]);
+            publishes[i].Find("grade").gameObject.GetComponent<Text>().text = grade[i + 1];
             // Set both ways because the same panels are reused on every open.
             if (GameData.World.PlatformRecmmend[i] > 0)
             {
-                arr[i].Find("recommend").gameObject.SetActive(true);
+                publishes[i].Find("recommend").gameObject.SetActive(true);
             }
             else
             {
-                arr[i].Find("recommend").gameObject.SetActive(false);
+                publishes[i].Find("recommend").gameObject.SetActive(false);
             }
         }
         UI_showGrade.Find("window").Find("averageGrade").Find("grade").gameObject.GetComponent<Text>().text = grade[0];

@@ -90,13 +90,13 @@ public class UpgradeSkill : MonoBehaviour
         curSkill = btn;
         skillIndex = btn.gameObject.GetComponent<OptionData>().ID;
         AllUI[uiIndex].Find("img_sel_skill").position = btn.transform.position;
-        Transform UI_learbtn = UI_window.Find("learn");
+        Transform UI_learnbtn = UI_window.Find("learn");
         // The learn button and its cost show only for unlearned skills.
         if(GameData.Player.Skill[skillIndex] == 1){
-            UI_learbtn.gameObject.SetActive(false);
+            UI_learnbtn.gameObject.SetActive(false);
         }else{
-            UI_learbtn.gameObject.SetActive(true);
-            UI_learbtn.Find("cost").Find("Text").gameObject.GetComponent<Text>().text = GameConfig.PlayerSkill.Cost[skillIndex].ToString();
+            UI_learnbtn.gameObject.SetActive(true);
+            UI_learnbtn.Find("cost").Find("Text").gameObject.GetComponent<Text>().text = GameConfig.PlayerSkill.Cost[skillIndex].ToString();
         }
         UI_window.Find("desc").gameObject.GetComponent<Text>().text = LanguageBase.GetString(GameConfig.PlayerSkill.Desc[skillIndex]);
     }
@@ -112,14 +112,14 @@ public class UpgradeSkill : MonoBehaviour
     /// </summary>
     public void Upgrade()
     {
-        int coinneeded = GameConfig.PlayerSkill.Cost[skillIndex];
-        if(GameData.Player.Exp < coinneeded){
+        int expneeded = GameConfig.PlayerSkill.Cost[skillIndex];
+        if(GameData.Player.Exp < expneeded){
             //踏练值不足
 			string msg = LanguageBase.GetString(504);
             systemMsg.Msg(msg);
             return;
         }
-		GameData.Player.Exp -= coinneeded;
+		GameData.Player.Exp -= expneeded;
         GameData.Player.Skill[skillIndex] = 1;
         money.text = GameData.Player.Exp.ToString();
         //播放背诵
