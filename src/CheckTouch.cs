@@ -12,7 +12,7 @@ public class CheckTouch : MonoBehaviour
 	/// <summary>
 	/// Swipe threshold is 5% of screen width, e.g. 1080 px wide gives 54 px; Start recomputes it.
 	/// </summary>
-	private float fingerActionSensitivity = (float)Screen.width * 0.05f;// 屏幕上滑的灵敏度设置为屏幕宽度的手指行进距离
+	private float fingerActionSensitivity = Screen.width * 0.05f;// 屏幕上滑的灵敏度设置为屏幕宽度的手指行进距离
 	private int FINGER_STATE_TOUCH = 1; //手指触碰态
 	private int FINGER_STATE_ADD = 2; //手指动作被展示，屏幕被点击完成了缓动，不得继续读取手指动作
 	private float maxX = 3.9f; //摄像头往左往右可以移动的最大值
@@ -35,7 +35,7 @@ public class CheckTouch : MonoBehaviour
 	void Start()
 	{
 		//上划灵敏度更新
-		fingerActionSensitivity = (float)Screen.width * 0.05f;
+		fingerActionSensitivity = Screen.width * 0.05f;
 
 		fingerBeginX = 0.0f;
 		fingerBeginY = 0.0f;
@@ -47,7 +47,7 @@ public class CheckTouch : MonoBehaviour
 
 		// Scales the limit by height/width against 0.5625, e.g. 1920x1080 keeps 3.9, 1024x768
 		// gives 0.75/0.5625*3.9 = 5.2.
-		maxX = (float)Screen.height / (float)(Screen.width) / 0.5625f * maxX;
+		maxX = (float)Screen.height / Screen.width / 0.5625f * maxX;
 	}
 
 
